@@ -68,6 +68,7 @@ public class Draggable : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDra
                 // A card placed in a column can no longer be dragged.
                 GetComponent<Draggable> ().enabled = false;
                 hand.GetComponent<CardsGenerator> ().GenerateCard ();
+                TimeManager.instance.isBusy = true;
                 // The 0.1 s delay lets the dropped card settle in the column before the merge
                 // check runs.
                 TimeManager.instance.AddTimer (TimeManager.instance.CurrentTime + 0.1f, () => {
@@ -120,6 +121,8 @@ public class Draggable : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDra
                     GameManager.instance.CheckRateUs();
                     TimeManager.instance.isBusy = false;
                     GameManager.instance.AddPoints (500);
+                    GameManager.instance.combo = 1;
+                    TimeManager.instance.AddTimer (TimeManager.instance.CurrentTime + 0.1f, GameManager.instance.SaveGame);
                 }
             } else {
                 GameManager.instance.CheckGameOver ();

@@ -51,7 +51,6 @@ public static class Program
 
     static string Points (Transform zone) => string.Concat (Enumerable.Range (0, zone.childCount).Select (i => " " + zone.GetChild (i).GetComponent<Card> ().Points));
 
-    // 1 to 4 drops the card on a column, b on the bin.
     public static void Main ()
     {
         Load ();

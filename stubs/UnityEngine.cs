@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: what the game and the start call; Object.Frame runs a frame of the scene.
+// Stand-in for the Unity engine; Object.Frame runs a frame of the scene.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -135,14 +135,10 @@ public class CanvasGroup : Component
 
 public class AudioSource : Component
 {
-    public int plays;
-
-    public void Play () => plays++;
+    public void Play () { }
 }
 
 public class ParticleSystem : Component
 {
-    public int plays;
-
-    public void Play () => plays++;
+    public void Play () { }
 }

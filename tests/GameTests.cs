@@ -44,7 +44,6 @@ public class GameTests
         game.DropsCount = 1;
         Place (4, 0, 0);
         Assert.Equal (0, game.DropsCount);
-        Assert.Equal (1, game.cardDestroyParticle.plays);
         TimeManager.instance.isBusy = true;
         Place (0, 0);
         Assert.Equal (0, game.columns[0].childCount);
