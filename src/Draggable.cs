@@ -43,8 +43,7 @@ public class Draggable : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDra
 
             if (placeholder.transform.parent != placeholderParent)
                 placeholder.transform.SetParent(placeholderParent);
-            int cardsCOunt = placeholderParent.childCount;
-            placeholder.transform.SetSiblingIndex(cardsCOunt);
+            placeholder.transform.SetSiblingIndex(placeholderParent.childCount);
         }
     }
 
