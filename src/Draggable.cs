@@ -134,7 +134,7 @@ public class Draggable : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDra
                         TimeManager.instance.isBusy = false;
                         Debug.Log("not busy");
                         GameManager.instance.SaveGame();
-                    }); ;
+                    });
                 }
                 else {
                     TimeManager.instance.isBusy = false;
