@@ -130,7 +130,7 @@ public class Draggable : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDra
                 // is reset to 1 right after.
                 if (GameManager.instance.combo < 2)
                 {
-                    column.GetChild(column.childCount - 1).gameObject.transform.DOPunchPosition(10 * Vector3.up, 0.4f).OnComplete(() => {
+                    column.GetChild(column.childCount - 1).DOPunchPosition(10 * Vector3.up, 0.4f).OnComplete(() => {
                         TimeManager.instance.isBusy = false;
                         Debug.Log("not busy");
                         GameManager.instance.SaveGame();
