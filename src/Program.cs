@@ -23,7 +23,7 @@ public static class Program
         Transform canvas = new GameObject ().transform;
         // Four columns, then the bin.
         zones = new Transform[5];
-        for (int i = 0; i < 5; i++) {
+        for (int i = 0; i < zones.Length; i++) {
             zones[i] = new GameObject ().AddComponent<DropZone> ().transform;
             zones[i].gameObject.tag = i < 4 ? "Column" : "DropZone";
             zones[i].SetParent (canvas);
